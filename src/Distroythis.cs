@@ -1,0 +1,160 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Handles a butterfly touching this object: it grows the object into the next prefab in
+/// LoadGrid.gridInfo, or bursts a "butterfly2" into four butterflies.
+/// </summary>
+public class Distroythis : MonoBehaviour {
+	GameObject currentObject;
+	public GameObject butterfly;
+	bool isSplitButerfly;
+	SoundManager soundManager;
+	// Use this for initialization
+	void Start () {
+		currentObject=gameObject;
+	soundManager=GameObject.Find("SoundManager").GetComponent<SoundManager>();
+	}
+	private int triggerCounter;
+	private bool isTriggerAlready;
+	/// <summary>
+	/// Only the first trigger is processed. The flag is set at the start of ProcessCoroutine and
+	/// never cleared, so later contacts are ignored even if they came from a different butterfly.
+	/// </summary>
+	void OnTriggerEnter(Collider other){
+		Debug.Log("isTriggerAlready  "+isTriggerAlready);
+	
+		if(!isTriggerAlready){
+			StartCoroutine(ProcessCoroutine(other));
+		}
+	}
+	
+	IEnumerator AnimationPlay(){
+		yield return new WaitForSeconds(1);
+		Debug.Log("AnimationPlay");
+		
+		
+	}
+	private	IEnumerator ProcessCoroutine(Collider other) {
+		isTriggerAlready=true;
+		if(currentObject.gameObject.tag=="leaf"&& other.gameObject.tag =="butterfly") {
+			soundManager.PlayButtreflySoundWithoutClick();
+			int gridNumber=	findNextGridValue(gameObject);
+			Vector3 position =gameObject.transform.position;
+			Destroy(other.gameObject);
+			// gridInfo is taken to be ordered by growth stage, so index + 1 is the next stage of
+			// this object's prefab.
+			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			Destroy(gameObject);
+		}
+		if(currentObject.gameObject.tag=="bud" && other.gameObject.tag =="butterfly"){
+			soundManager.PlayButtreflySoundWithoutClick();
+			int gridNumber=	findNextGridValue(gameObject);
+			Vector3 position =gameObject.transform.position;
+			Destroy(other.gameObject);
+			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			Destroy(gameObject);
+		}
+		if(currentObject.gameObject.tag=="flower"&& other.gameObject.tag =="butterfly"){
+			soundManager.PlayButtreflySoundWithoutClick();
+			int gridNumber=	findNextGridValue(gameObject);
+			Vector3 position =gameObject.transform.position;
+			Destroy(other.gameObject);
+			// A flower skips ahead three entries instead of one.
+			var theObject = LoadGrid.gridInfo[gridNumber+3]as GameObject;
+			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			Destroy(gameObject);
+		}
+		if(currentObject.gameObject.tag=="butterfly1"&& other.gameObject.tag =="butterfly"){
+			soundManager.PlayButtreflySoundWithoutClick();
+			int gridNumber=	findNextGridValue(gameObject);
+			Vector3 position =gameObject.transform.position;
+			Destroy(other.gameObject);
+			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			Destroy(gameObject);
+		}
+		
+		if(currentObject.gameObject.tag=="butterfly2"&& other.gameObject.tag =="butterfly"){
+			// Guards against spawning a second set of four if this code runs again before the
+			// object is destroyed.
+			if(!isSplitButerfly){
+				StartCoroutine(AppearFourButter(currentObject.gameObject.transform.position));
+				isSplitButerfly=true;
+			}
+			Vector3 position =gameObject.transform.position;
+			Destroy(other.gameObject);
+			//Grid ID 7
+			var theObject = LoadGrid.gridInfo[7]as GameObject;
+			// Placed one unit further along z than the burst point.
+			Object rare =   GameObject.Instantiate(theObject, new Vector3(position.x,position.y,position.z+1), Quaternion.identity);
+			Destroy(gameObject);
+		}
+		yield return new WaitForSeconds(.01f);
+	}
+	/// <summary>
+	/// Spawns four butterflies 6 units above, below, right and left of the hit point. Each is
+	/// rotated so its up axis points outward and then pushed that way. Without gravity, a force of
+	/// 10000 on a mass of 0.5 sends them off the grid quickly.
+	/// </summary>
+	IEnumerator AppearFourButter(Vector3 hitPosition){
+		
+		GameObject rare= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y+6,hitPosition.z), Quaternion.identity)as GameObject;
+		// The spawned butterflies follow the saved Sound setting rather than the static flag.
+		if(!PlayerPrefsX.GetBool("Sound")){
+			rare.GetComponent<AudioSource>().mute=true;
+		}
+		GameObject rare1= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y-6,hitPosition.z), Quaternion.identity)as GameObject;
+		if(!PlayerPrefsX.GetBool("Sound")){
+			rare1.GetComponent<AudioSource>().mute=true;
+		}
+		GameObject rare2= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x+6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
+		if(!PlayerPrefsX.GetBool("Sound")){
+			rare2.GetComponent<AudioSource>().mute=true;
+		}
+		GameObject rare3= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x-6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
+		if(!PlayerPrefsX.GetBool("Sound")){
+			rare3.GetComponent<AudioSource>().mute=true;
+		}
+		
+		
+		
+		rare.AddComponent<Rigidbody>().useGravity=false;
+		rare.rigidbody.mass=.5f;
+		rare.rigidbody.AddForce(new Vector3(0, 10000, 0));
+		
+		rare1.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.down);
+		rare1.AddComponent<Rigidbody>().useGravity=false;
+		rare1.rigidbody.mass=.5f;
+		rare1.rigidbody.AddForce(new Vector3(0, -10000, 0));
+		
+		rare2.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.right);
+		rare2.AddComponent<Rigidbody>().useGravity=false;
+		rare2.rigidbody.mass=.5f;
+		rare2.rigidbody.AddForce(new Vector3(10000, 0, 0));
+		
+		
+		rare3.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.left);
+		rare3.AddComponent<Rigidbody>().useGravity=false;
+		rare3.rigidbody.mass=.5f;
+		rare3.rigidbody.AddForce(new Vector3(-10000, 0, 0));
+		
+		yield return new WaitForSeconds(0.01f);
+	}
+	/// <summary>
+	/// Returns the index of the first gridInfo entry whose tag matches, or 0 if none matches. The
+	/// post-increment returns the value from before the increment.
+	/// </summary>
+	int   findNextGridValue(GameObject find){
+		int gridValue = 0;
+		foreach (GameObject list in LoadGrid.gridInfo){
+			if(list.gameObject.tag ==find.gameObject.tag){
+				return gridValue++;
+			}
+			gridValue++;
+		}
+		return 0;
+	}
+}
