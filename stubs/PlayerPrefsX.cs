@@ -1,0 +1,15 @@
+// Stand-in for the PlayerPrefsX helper: bools kept in PlayerPrefs as ints, 1 for true and 0 for false.
+using UnityEngine;
+
+public class PlayerPrefsX
+{
+	public static bool GetBool (string name)
+	{
+		return PlayerPrefs.GetInt (name) == 1;
+	}
+
+	public static void SetBool (string name, bool value)
+	{
+		PlayerPrefs.SetInt (name, value ? 1 : 0);
+	}
+}
