@@ -109,6 +109,7 @@ public class Menu : MonoBehaviour
 		aboutUsButton.OnClick += AboutUsClicked;
 		helpButton.OnClick += HelpClicked;
 		aboutusBackButton.OnClick += AboutUsBackClicked;
+		setingBackButton.OnClick += AboutUsBackClicked;
 		selectLevelBackButton.OnClick += SelectLevelBackClicked;
 
 		QuitYesButton.OnClick += QuitYesClicked;
@@ -121,6 +122,7 @@ public class Menu : MonoBehaviour
 		aboutUsButton.OnClick -= AboutUsClicked;
 		helpButton.OnClick -= HelpClicked;
 		aboutusBackButton.OnClick -= AboutUsBackClicked;
+		setingBackButton.OnClick -= AboutUsBackClicked;
 		selectLevelBackButton.OnClick -= SelectLevelBackClicked;
 
 		QuitYesButton.OnClick -= QuitYesClicked;

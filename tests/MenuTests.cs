@@ -89,7 +89,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SettingsSwitchMusicAndSoundAndSaveThem ()
+	public void SettingsSwitchMusicAndSoundSaveThemAndBackReturns ()
 	{
 		string prefs = Game.Start (1);
 		Game.Click ("seting");
@@ -111,6 +111,13 @@ public class MenuTests
 		Assert.False (Game.Get<AudioSource> ("tk2dUIAudioManager").mute);
 		Assert.Equal (1f, Game.Get<SoundManager> ("SoundManager").bgMusic.volume);
 		Assert.Contains ("Sound=1", File.ReadAllLines (prefs));
+
+		Game.Click ("setingBackButton");
+		Host.Frame ();
+		Assert.Equal (Menu.MenuState.none, Menu.menuState);
+		Assert.Null (GameObject.Find ("setting"));
+		Assert.Equal ("playAnimation", Game.Get<Animation> ("play").lastPlayed);
+		Assert.Equal ("settingAnimation", Game.Get<Animation> ("seting").lastPlayed);
 	}
 
 	[Fact]
