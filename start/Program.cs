@@ -20,7 +20,13 @@ public static class Program
 			string[] word = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (word.Length > 0 && word [0] == "quit")
 				break;
-			if (word.Length > 0 && !Run (word))
+			bool read;
+			try {
+				read = word.Length == 0 || Run (word);
+			} catch (FormatException) {
+				read = false;
+			}
+			if (!read)
 				Console.WriteLine (Usage);
 		}
 	}
@@ -68,8 +74,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// One line for each active object that shows something: name, tag, screen pixel, then its text
-	/// or, for a sprite not fully opaque, its alpha. A tap at that pixel lands on it.
+	/// One line for each active object that shows something: name, tag, screen pixel, then its text,
+	/// the name of the sprite it shows from its collection or, for a sprite not fully opaque, its
+	/// alpha. A tap at that pixel lands on it.
 	/// </summary>
 	static void Look ()
 	{
@@ -81,7 +88,7 @@ public static class Program
 			if (sprite == null && text == null && go.GetComponent<tk2dUIItem> () == null)
 				continue;
 			Vector3 p = go.transform.position - eye;
-			string shown = text != null ? " \"" + text.text + "\"" : sprite != null && sprite.color.a < 1 ? string.Format (CultureInfo.InvariantCulture, " alpha {0:0.00}", sprite.color.a) : "";
+			string shown = text != null ? " \"" + text.text + "\"" : sprite != null && sprite.collection != null ? " sprite \"" + sprite.collection.spriteNames [sprite.spriteId] + "\"" : sprite != null && sprite.color.a < 1 ? string.Format (CultureInfo.InvariantCulture, " alpha {0:0.00}", sprite.color.a) : "";
 			Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "{0} {1} ({2:0},{3:0}){4}", go.name, go.tag, p.x + Host.Width / 2, p.y + Host.Height / 2, shown));
 		}
 	}

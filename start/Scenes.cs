@@ -119,6 +119,8 @@ public static class Scenes
 		seeting.sfxOff = Button ("sfxOff", menu.setting.transform, -100, -50);
 		seeting.sfxOn = Button ("sfxOn", menu.setting.transform, 100, -50);
 		seeting.spcollection = Collection ("off button grey", "on button green", "off button green", "on button grey");
+		foreach (tk2dUIItem button in new[] { seeting.musicOff, seeting.musicOn, seeting.sfxOff, seeting.sfxOn })
+			button.GetComponent<tk2dSprite> ().collection = seeting.spcollection.spriteCollection;
 
 		menu.selectLevel = Make ("selectLevel");
 		LoadLevel loadLevel = menu.selectLevel.AddComponent<LoadLevel> ();
@@ -194,7 +196,8 @@ public static class Scenes
 		grid.bubbleEffect = Sprite ("bubbleEffect");
 		grid.helpText = Sprite ("helpText", null, 0, -470);
 		grid.helpIndicator = Sprite ("helpIndicator", null, 0, -400);
-		grid.Leveldataollection = Collection ("bud", "flower", "butterfly");
+		grid.Leveldataollection = Collection ("leaf", "bud", "flower", "butterfly");
+		grid.helpText.GetComponent<tk2dSprite> ().collection = grid.Leveldataollection.spriteCollection;
 
 		GameObject butterfly = Sprite ("butterfly");
 		butterfly.tag = "butterfly";

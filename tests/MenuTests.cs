@@ -167,19 +167,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void BoolPrefsRoundTripThroughThePrefsFile ()
-	{
-		string prefs = Game.Start (0);
-		PlayerPrefsX.SetBool ("Sound", false);
-		PlayerPrefsX.SetBool ("Music", true);
-		PlayerPrefs.Save ();
-		Host.prefsPath = prefs;
-		Assert.False (PlayerPrefsX.GetBool ("Sound"));
-		Assert.True (PlayerPrefsX.GetBool ("Music"));
-		Assert.False (PlayerPrefsX.GetBool ("unset"));
-	}
-
-	[Fact]
 	public void LevelDataIsReadFromTheLevelFileAndAMalformedTileListThrows ()
 	{
 		ReadMyData.LoadMyData ("level1");

@@ -1,5 +1,6 @@
 // Stand-in for the 2D sprite and UI toolkit (tk2d): the members the game scripts call, written from those
-// calls. Nothing is drawn; sprites keep their colour and sprite id, text meshes their text.
+// calls. Nothing is drawn; sprites keep their colour, sprite id and the collection they draw from, text
+// meshes their text.
 using System;
 using UnityEngine;
 
@@ -27,6 +28,7 @@ public class tk2dSprite : MonoBehaviour
 {
 	public Color color = new Color (1, 1, 1, 1);
 	public int spriteId;
+	public tk2dSpriteCollectionData collection;
 
 	public void SetSprite (int newSpriteId)
 	{
