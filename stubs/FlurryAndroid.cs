@@ -15,7 +15,7 @@ public class FlurryAndroid
 
 	public static void logEvent (string eventName)
 	{
-		Console.WriteLine ("analytics: event " + eventName);
+		logEvent (eventName, false);
 	}
 
 	public static void logEvent (string eventName, bool timed)
