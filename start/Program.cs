@@ -88,8 +88,18 @@ public static class Program
 			if (sprite == null && text == null && go.GetComponent<tk2dUIItem> () == null)
 				continue;
 			Vector3 p = go.transform.position - eye;
-			string shown = text != null ? " \"" + text.text + "\"" : sprite != null && sprite.collection != null ? " sprite \"" + sprite.collection.spriteNames [sprite.spriteId] + "\"" : sprite != null && sprite.color.a < 1 ? string.Format (CultureInfo.InvariantCulture, " alpha {0:0.00}", sprite.color.a) : "";
-			Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "{0} {1} ({2:0},{3:0}){4}", go.name, go.tag, p.x + Host.Width / 2, p.y + Host.Height / 2, shown));
+			Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "{0} {1} ({2:0},{3:0}){4}", go.name, go.tag, p.x + Host.Width / 2, p.y + Host.Height / 2, Shown (sprite, text)));
 		}
+	}
+
+	static string Shown (tk2dSprite sprite, tk2dTextMesh text)
+	{
+		if (text != null)
+			return " \"" + text.text + "\"";
+		if (sprite != null && sprite.collection != null)
+			return " sprite \"" + sprite.collection.spriteNames [sprite.spriteId] + "\"";
+		if (sprite != null && sprite.color.a < 1)
+			return string.Format (CultureInfo.InvariantCulture, " alpha {0:0.00}", sprite.color.a);
+		return "";
 	}
 }
