@@ -18,8 +18,9 @@ public class Distroythis : MonoBehaviour {
 	private int triggerCounter;
 	private bool isTriggerAlready;
 	/// <summary>
-	/// Only the first trigger is processed. The flag is set at the start of ProcessCoroutine and
-	/// never cleared, so later contacts are ignored even if they came from a different butterfly.
+	/// Only the first butterfly's trigger is processed. The flag is set at the start of ProcessCoroutine
+	/// when a butterfly touches and never cleared, so later contacts are ignored even if they came from
+	/// a different butterfly.
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 		Debug.Log("isTriggerAlready  "+isTriggerAlready);
@@ -36,7 +37,7 @@ public class Distroythis : MonoBehaviour {
 		
 	}
 	private	IEnumerator ProcessCoroutine(Collider other) {
-		isTriggerAlready=true;
+		isTriggerAlready=other.gameObject.tag =="butterfly";
 		if(currentObject.gameObject.tag=="leaf"&& other.gameObject.tag =="butterfly") {
 			soundManager.PlayButtreflySoundWithoutClick();
 			int gridNumber=	findNextGridValue(gameObject);

@@ -46,6 +46,12 @@ public class GridTests
 	public void ABurstSendsFourButterfliesThatGrowTilesAndSetOffChains ()
 	{
 		Game.Start (2, 1);
+		GameObject stray = new GameObject ("stray");
+		stray.transform.position = GameObject.FindGameObjectsWithTag ("butterfly1") [0].transform.position;
+		stray.AddComponent<BoxCollider> ().size = new Vector3 (40, 40, 10);
+		stray.AddComponent<Rigidbody> ().useGravity = false;
+		Host.Wait (0.05f);
+		Object.Destroy (stray);
 		Game.Tap (GameObject.FindGameObjectsWithTag ("butterfly2") [0]);
 		Assert.Equal (4, Game.Count ("butterfly"));
 		Assert.Equal ("4", Moves ());
@@ -192,6 +198,7 @@ public class GridTests
 		Assert.Equal (0, sound.PlayClip ());
 
 		MyGlobalValue.music = false;
+		MyGlobalValue.SaveSettings ();
 		Host.Load (2);
 		Host.Frame ();
 		sound = Game.Get<SoundManager> ("SoundManager");
