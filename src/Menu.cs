@@ -81,7 +81,7 @@ public class Menu : MonoBehaviour
 
 		// Stored so the help scroll text can be reset each time the menu returns to the none
 		// state.
-		tempPosition = scrollText.position;   
+		tempPosition = scrollText.localPosition;   
 
 	}
 
