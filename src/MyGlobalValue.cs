@@ -21,10 +21,10 @@ public class MyGlobalValue : MonoBehaviour
 		Debug.Log("levelsUnlocked" +levelsUnlocked);
 	}
 	public  static  void LoadSettings(){
+		music = PlayerPrefsX.GetBool("Music", music);
+		sound = PlayerPrefsX.GetBool("Sound", sound);
 		PlayerPrefsX.SetBool("Music", music);
 		PlayerPrefsX.SetBool("Sound", sound);
-		music = PlayerPrefsX.GetBool("Music");
-		sound = PlayerPrefsX.GetBool("Sound");
 		Debug.Log("music" + music);
 		Debug.Log("sound" + sound);
 	}

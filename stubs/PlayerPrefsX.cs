@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class PlayerPrefsX
 {
-	public static bool GetBool (string name)
+	public static bool GetBool (string name, bool defaultValue = false)
 	{
-		return PlayerPrefs.GetInt (name) == 1;
+		return PlayerPrefs.GetInt (name, defaultValue ? 1 : 0) == 1;
 	}
 
 	public static void SetBool (string name, bool value)

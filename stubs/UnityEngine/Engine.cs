@@ -121,11 +121,10 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt (string key)
+		public static int GetInt (string key, int defaultValue = 0)
 		{
 			int value;
-			Values.TryGetValue (key, out value);
-			return value;
+			return Values.TryGetValue (key, out value) ? value : defaultValue;
 		}
 
 		public static void SetInt (string key, int value)
