@@ -28,8 +28,12 @@ public class LoadLevel : MonoBehaviour
 	void Awake ()
 	{
 		int temp = PlayerPrefs.GetInt ("levels");
-		// 20 levels per page, so a saved value of 45 opens on page 2.
+		// 20 levels per page, so a saved value of 45 opens on page 2. Clamped because only
+		// indicators 0..4 exist.
 		page = temp / 20;
+		if (page >= 4) {
+			page = 4;
+		}
 		UpdateLevelPageSelection ();
 	}
 
@@ -53,6 +57,9 @@ public class LoadLevel : MonoBehaviour
 		Debug.Log ("BackClicked");
 		int temp = PlayerPrefs.GetInt ("levels");
 		page = temp / 20;
+		if (page >= 4) {
+			page = 4;
+		}
 	}
 
 		
