@@ -148,18 +148,32 @@ public class MenuTests
 		Assert.Equal (2, Application.loadedLevel);
 		Assert.Equal (3, MyGlobalValue.levelSelected);
 		Assert.Equal ("4", Game.Get<tk2dTextMesh> ("levelText").text);
+
+		Game.Start (1, 0, "levels=100\n");
+		Game.Click ("play");
+		Host.Wait (1.1f);
+		Host.Press (400, 512);
+		Host.Wait (0.6f);
+		Host.Release (380, 512);
+		Host.Wait (1.1f);
+		Assert.Equal (-4 * 768f, GameObject.Find ("levelsRoot").transform.position.x, 2);
+		Assert.Equal (GameObject.Find ("levelSelectionPageIndicatior4").transform.position.x, GameObject.Find ("levelSelectionPageHover").transform.position.x, 2);
 	}
 
 	[Fact]
-	public void ProgressSavedByOneRunIsReadByTheNext ()
+	public void ProgressAndSettingsSavedByOneRunAreReadByTheNext ()
 	{
-		string prefs = Game.Start (2, 1);
+		string prefs = Game.Start (2, 1, "Music=0\nSound=0\n");
+		Assert.Equal (0f, Game.Get<SoundManager> ("SoundManager").bgMusic.volume);
 		Game.SolvePlus ();
 		Host.Reset ();
 		Host.prefsPath = prefs;
 		Scenes.Register ();
+		MyGlobalValue.music = MyGlobalValue.sound = true;
 		Host.Load (1);
 		Host.Frame ();
+		Assert.True (Game.Get<AudioSource> ("tk2dUIAudioManager").mute);
+		Assert.Equal (0f, Game.Get<SoundManager> ("SoundManager").bgMusic.volume);
 		Game.Click ("play");
 		Host.Wait (0.5f);
 		Assert.Equal ("3", GameObject.Find ("2").transform.GetChild (0).Find ("Text").GetComponent<tk2dTextMesh> ().text);
