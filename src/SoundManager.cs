@@ -65,6 +65,8 @@ public class SoundManager : MonoBehaviour
 			{
 				bgMusic.volume = 0f;
 			}
+			// A level clear or failed tune may have replaced the clip; the background clip goes back.
+			bgMusic.clip=bgMusicClip;
 			bgMusic.Play();
 			bgMusic.loop=true;
 		}
