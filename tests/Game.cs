@@ -12,17 +12,26 @@ static class Game
 {
 	public static string Start (int scene, int level = 0, string prefs = "")
 	{
+		string path = Path.GetTempFileName ();
+		File.WriteAllText (path, prefs);
+		MyGlobalValue.levelSelected = level;
+		return Restart (scene, path);
+	}
+
+	/// <summary>
+	/// Starts the scene as a new run of the program would, on the prefs file an earlier run left.
+	/// </summary>
+	public static string Restart (int scene, string prefsPath)
+	{
 		Host.Reset ();
-		Host.prefsPath = Path.GetTempFileName ();
-		File.WriteAllText (Host.prefsPath, prefs);
+		Host.prefsPath = prefsPath;
 		Scenes.Register ();
 		MyGlobalValue.music = MyGlobalValue.sound = true;
-		MyGlobalValue.levelSelected = level;
 		MyGlobalValue.isSelectLevel = false;
 		LoadGrid.isAppearFourButter = false;
 		Host.Load (scene);
 		Host.Frame ();
-		return Host.prefsPath;
+		return prefsPath;
 	}
 
 	public static T Get<T> (string name) where T : Component

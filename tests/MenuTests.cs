@@ -166,12 +166,7 @@ public class MenuTests
 		string prefs = Game.Start (2, 1, "Music=0\nSound=0\n");
 		Assert.Equal (0f, Game.Get<SoundManager> ("SoundManager").bgMusic.volume);
 		Game.SolvePlus ();
-		Host.Reset ();
-		Host.prefsPath = prefs;
-		Scenes.Register ();
-		MyGlobalValue.music = MyGlobalValue.sound = true;
-		Host.Load (1);
-		Host.Frame ();
+		Game.Restart (1, prefs);
 		Assert.True (Game.Get<AudioSource> ("tk2dUIAudioManager").mute);
 		Assert.Equal (0f, Game.Get<SoundManager> ("SoundManager").bgMusic.volume);
 		Game.Click ("play");
