@@ -655,9 +655,9 @@ public class LoadGrid : MonoBehaviour {
 				
 			}
 			
-			// ReadMyData.moves must have at least 30 entries, and each one must be a valid index
+			// ReadMyData.tiles must have at least 30 entries, and each one must be a valid index
 			// into tilesArray. Tiles are placed 45 units in front of the bg's near z bound.
-			GameObject rare = Instantiate(tilesArray[ReadMyData.moves[i]],new Vector3(tempX + 0.1f, tempY, minBounds.z - 45  ),Quaternion.identity) as GameObject;
+			GameObject rare = Instantiate(tilesArray[ReadMyData.tiles[i]],new Vector3(tempX + 0.1f, tempY, minBounds.z - 45  ),Quaternion.identity) as GameObject;
 			
 			
 			

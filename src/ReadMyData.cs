@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ReadMyData : MonoBehaviour {
 
-    public static int[] moves;
+    public static int[] tiles;
     public static string levelTextNo;
     public static string levelMovesNo;
 
@@ -41,12 +41,12 @@ public class ReadMyData : MonoBehaviour {
                 }
                 else if (xmlReader.tagName == "Tiles") {
                     data.tileData = xmlReader.content;
-                    // Tiles is a comma separated list of integers, e.g. "1,0,2" gives moves = {1,
+                    // Tiles is a comma separated list of integers, e.g. "1,0,2" gives tiles = {1,
                     // 0, 2}; any non-numeric entry makes int.Parse throw.
-                    string[] array_moves = data.tileData.Split (',');
-                    moves = new int[array_moves.Length];
-                    for (int i = 0; i < array_moves.Length; i++) {
-                        moves[i] = int.Parse (array_moves[i]);
+                    string[] tileEntries = data.tileData.Split (',');
+                    tiles = new int[tileEntries.Length];
+                    for (int i = 0; i < tileEntries.Length; i++) {
+                        tiles[i] = int.Parse (tileEntries[i]);
                     }
                 }
                 else if (xmlReader.tagName == "Level") {

@@ -23,7 +23,7 @@ public class GridTests
 		Game.Start (2, 0);
 		string[] tags = { "none", "leaf", "bud", "flower", "butterfly1", "butterfly2", "butterfly1", "none" };
 		for (int i = 0; i < 30; i++)
-			Assert.Equal (tags [ReadMyData.moves [i]], Game.TagAt (i / 5, i % 5));
+			Assert.Equal (tags [ReadMyData.tiles [i]], Game.TagAt (i / 5, i % 5));
 		Assert.Equal (30, System.Array.FindAll (Object.FindObjectsOfType (typeof(GameObject)) as GameObject[], go => go.name.EndsWith ("(Clone)")).Length);
 		Assert.Equal ("1", Game.Get<tk2dTextMesh> ("levelText").text);
 		Assert.Equal ("7", Moves ());

@@ -181,8 +181,8 @@ public class MenuTests
 		ReadMyData.LoadMyData ("level1");
 		Assert.Equal ("1", ReadMyData.levelTextNo);
 		Assert.Equal ("7", MyGlobalValue.currentLevelData.targetMoves);
-		Assert.Equal (30, ReadMyData.moves.Length);
-		Assert.Equal (new[] { 5, 1 }, new[] { ReadMyData.moves [11], ReadMyData.moves [16] });
+		Assert.Equal (30, ReadMyData.tiles.Length);
+		Assert.Equal (new[] { 5, 1 }, new[] { ReadMyData.tiles [11], ReadMyData.tiles [16] });
 
 		string file = Path.Combine (AppContext.BaseDirectory, "Resources", "malformedTest.xml");
 		File.WriteAllText (file, "<Data><Level>9</Level><Moves>4</Moves><Tiles>1,x,0</Tiles></Data>");
