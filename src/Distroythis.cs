@@ -45,8 +45,8 @@ public class Distroythis : MonoBehaviour {
 			Destroy(other.gameObject);
 			// gridInfo is taken to be ordered by growth stage, so index + 1 is the next stage of
 			// this object's prefab.
-			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
-			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			var nextPrefab = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			GameObject.Instantiate(nextPrefab, position, Quaternion.identity);
 			Destroy(gameObject);
 		}
 		if(currentObject.gameObject.tag=="bud" && other.gameObject.tag =="butterfly"){
@@ -54,8 +54,8 @@ public class Distroythis : MonoBehaviour {
 			int gridNumber=	findNextGridValue(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
-			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
-			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			var nextPrefab = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			GameObject.Instantiate(nextPrefab, position, Quaternion.identity);
 			Destroy(gameObject);
 		}
 		if(currentObject.gameObject.tag=="flower"&& other.gameObject.tag =="butterfly"){
@@ -64,8 +64,8 @@ public class Distroythis : MonoBehaviour {
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			// A flower skips ahead three entries instead of one.
-			var theObject = LoadGrid.gridInfo[gridNumber+3]as GameObject;
-			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			var nextPrefab = LoadGrid.gridInfo[gridNumber+3]as GameObject;
+			GameObject.Instantiate(nextPrefab, position, Quaternion.identity);
 			Destroy(gameObject);
 		}
 		if(currentObject.gameObject.tag=="butterfly1"&& other.gameObject.tag =="butterfly"){
@@ -73,8 +73,8 @@ public class Distroythis : MonoBehaviour {
 			int gridNumber=	findNextGridValue(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
-			var theObject = LoadGrid.gridInfo[gridNumber+1]as GameObject;
-			Object rare =    GameObject.Instantiate(theObject, position, Quaternion.identity);
+			var nextPrefab = LoadGrid.gridInfo[gridNumber+1]as GameObject;
+			GameObject.Instantiate(nextPrefab, position, Quaternion.identity);
 			Destroy(gameObject);
 		}
 		
@@ -88,9 +88,9 @@ public class Distroythis : MonoBehaviour {
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			//Grid ID 7
-			var theObject = LoadGrid.gridInfo[7]as GameObject;
+			var nextPrefab = LoadGrid.gridInfo[7]as GameObject;
 			// Placed one unit further along z than the burst point.
-			Object rare =   GameObject.Instantiate(theObject, new Vector3(position.x,position.y,position.z+1), Quaternion.identity);
+			GameObject.Instantiate(nextPrefab, new Vector3(position.x,position.y,position.z+1), Quaternion.identity);
 			Destroy(gameObject);
 		}
 		yield return new WaitForSeconds(.01f);
@@ -102,45 +102,45 @@ public class Distroythis : MonoBehaviour {
 	/// </summary>
 	IEnumerator AppearFourButter(Vector3 hitPosition){
 		
-		GameObject rare= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y+6,hitPosition.z), Quaternion.identity)as GameObject;
+		GameObject upButterfly= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y+6,hitPosition.z), Quaternion.identity)as GameObject;
 		// The spawned butterflies follow the saved Sound setting rather than the static flag.
 		if(!PlayerPrefsX.GetBool("Sound")){
-			rare.GetComponent<AudioSource>().mute=true;
+			upButterfly.GetComponent<AudioSource>().mute=true;
 		}
-		GameObject rare1= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y-6,hitPosition.z), Quaternion.identity)as GameObject;
+		GameObject downButterfly= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x,hitPosition.y-6,hitPosition.z), Quaternion.identity)as GameObject;
 		if(!PlayerPrefsX.GetBool("Sound")){
-			rare1.GetComponent<AudioSource>().mute=true;
+			downButterfly.GetComponent<AudioSource>().mute=true;
 		}
-		GameObject rare2= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x+6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
+		GameObject rightButterfly= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x+6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
 		if(!PlayerPrefsX.GetBool("Sound")){
-			rare2.GetComponent<AudioSource>().mute=true;
+			rightButterfly.GetComponent<AudioSource>().mute=true;
 		}
-		GameObject rare3= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x-6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
+		GameObject leftButterfly= GameObject.Instantiate(butterfly, new Vector3(hitPosition.x-6,hitPosition.y,hitPosition.z), Quaternion.identity)as GameObject;
 		if(!PlayerPrefsX.GetBool("Sound")){
-			rare3.GetComponent<AudioSource>().mute=true;
+			leftButterfly.GetComponent<AudioSource>().mute=true;
 		}
 		
 		
 		
-		rare.AddComponent<Rigidbody>().useGravity=false;
-		rare.rigidbody.mass=.5f;
-		rare.rigidbody.AddForce(new Vector3(0, 10000, 0));
+		upButterfly.AddComponent<Rigidbody>().useGravity=false;
+		upButterfly.rigidbody.mass=.5f;
+		upButterfly.rigidbody.AddForce(new Vector3(0, 10000, 0));
 		
-		rare1.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.down);
-		rare1.AddComponent<Rigidbody>().useGravity=false;
-		rare1.rigidbody.mass=.5f;
-		rare1.rigidbody.AddForce(new Vector3(0, -10000, 0));
+		downButterfly.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.down);
+		downButterfly.AddComponent<Rigidbody>().useGravity=false;
+		downButterfly.rigidbody.mass=.5f;
+		downButterfly.rigidbody.AddForce(new Vector3(0, -10000, 0));
 		
-		rare2.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.right);
-		rare2.AddComponent<Rigidbody>().useGravity=false;
-		rare2.rigidbody.mass=.5f;
-		rare2.rigidbody.AddForce(new Vector3(10000, 0, 0));
+		rightButterfly.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.right);
+		rightButterfly.AddComponent<Rigidbody>().useGravity=false;
+		rightButterfly.rigidbody.mass=.5f;
+		rightButterfly.rigidbody.AddForce(new Vector3(10000, 0, 0));
 		
 		
-		rare3.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.left);
-		rare3.AddComponent<Rigidbody>().useGravity=false;
-		rare3.rigidbody.mass=.5f;
-		rare3.rigidbody.AddForce(new Vector3(-10000, 0, 0));
+		leftButterfly.transform.rotation  = Quaternion.FromToRotation(Vector3.up, Vector3.left);
+		leftButterfly.AddComponent<Rigidbody>().useGravity=false;
+		leftButterfly.rigidbody.mass=.5f;
+		leftButterfly.rigidbody.AddForce(new Vector3(-10000, 0, 0));
 		
 		yield return new WaitForSeconds(0.01f);
 	}

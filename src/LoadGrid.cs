@@ -439,11 +439,11 @@ public class LoadGrid : MonoBehaviour {
 				    
 				    	remainngMoves -- ;
 				    	touchText.text = remainngMoves.ToString();
-				    	Vector3 temp = hit.collider.gameObject.transform.position;
+				    	Vector3 tilePosition = hit.collider.gameObject.transform.position;
 				    	
 				    	// A butterfly2 tap spawns the tilesArray[7] prefab one unit deeper in z
 				    	// behind the tapped tile, then bursts the tapped tile.
-				    	GameObject rare = Instantiate(tilesArray[7],new Vector3(temp.x, temp.y, temp.z + 1f),Quaternion.identity) as GameObject;
+				    	Instantiate(tilesArray[7],new Vector3(tilePosition.x, tilePosition.y, tilePosition.z + 1f),Quaternion.identity);
 				       
 				    	// The decrement has already happened, so moves that reach exactly 0 still
 				    	// apply. Only a tap at 0 moves remaining, which goes to -1, fails. In
@@ -474,14 +474,14 @@ public class LoadGrid : MonoBehaviour {
 				    
 				    	remainngMoves -- ;
 				    	touchText.text = remainngMoves.ToString();
-				    	Vector3 temp = hit.collider.gameObject.transform.position;
+				    	Vector3 tilePosition = hit.collider.gameObject.transform.position;
 				    	
 				    	
 				    	 if(remainngMoves > -1){
 				    	 	
 				       		Destroy (hit.collider.gameObject);
 				       
-				       		GameObject rare = Instantiate(tilesArray[2],new Vector3(temp.x, temp.y, temp.z),Quaternion.identity) as GameObject;
+				       		Instantiate(tilesArray[2],new Vector3(tilePosition.x, tilePosition.y, tilePosition.z),Quaternion.identity);
 				       }
 				       else if(remainngMoves <0)
 				       {
@@ -501,12 +501,12 @@ public class LoadGrid : MonoBehaviour {
 				    
 				    	remainngMoves -- ;
 				    	touchText.text = remainngMoves.ToString();
-				    	Vector3 temp = hit.collider.gameObject.transform.position;
+				    	Vector3 tilePosition = hit.collider.gameObject.transform.position;
 				    	
 				    	if(remainngMoves > -1){
 				       	Destroy (hit.collider.gameObject);
 				       
-				       		GameObject rare = Instantiate(tilesArray[3],new Vector3(temp.x, temp.y, temp.z),Quaternion.identity) as GameObject;
+				       		Instantiate(tilesArray[3],new Vector3(tilePosition.x, tilePosition.y, tilePosition.z),Quaternion.identity);
 				       }
 				       else if(remainngMoves <0)
 				       {
@@ -526,22 +526,22 @@ public class LoadGrid : MonoBehaviour {
 				    
 				    	remainngMoves -- ;
 				    	touchText.text = remainngMoves.ToString();
-				    	Vector3 temp = hit.collider.gameObject.transform.position;
+				    	Vector3 tilePosition = hit.collider.gameObject.transform.position;
 				    	
 				    	if(remainngMoves >= 0){
 				       	Destroy (hit.collider.gameObject);
 				       
-				       		GameObject rare = Instantiate(tilesArray[6],new Vector3(temp.x, temp.y, temp.z),Quaternion.identity) as GameObject;
+				       		GameObject butterflyTile = Instantiate(tilesArray[6],new Vector3(tilePosition.x, tilePosition.y, tilePosition.z),Quaternion.identity) as GameObject;
 				       		// A freshly spawned butterfly whose animator is not yet playing is
 				       		// replaced by a second instance of the same prefab. The same
 				       		// replacement happens when the grid is loaded.
-				       		if(rare.GetComponent<tk2dSpriteAnimator>().Playing == false)
+				       		if(butterflyTile.GetComponent<tk2dSpriteAnimator>().Playing == false)
 				       		{
 				       			
 				       			Debug.Log ("rarae1");
-				       			Destroy(rare.gameObject);
+				       			Destroy(butterflyTile.gameObject);
 				       			
-				       			GameObject rare1 = Instantiate(tilesArray[6],new Vector3(temp.x, temp.y, temp.z),Quaternion.identity) as GameObject;
+				       			Instantiate(tilesArray[6],new Vector3(tilePosition.x, tilePosition.y, tilePosition.z),Quaternion.identity);
 				       		
 				       		}
 				       }
@@ -641,8 +641,8 @@ public class LoadGrid : MonoBehaviour {
 		// Tiles sit in 5 columns, each a fifth of the bg width. The first column's centre is half
 		// a column in from the left edge; for example, a width of 10 gives x = min + 1, and the
 		// following columns are 2 apart.
-		float tempX = minBounds.x + diff.x/5 /2;
-		float tempY = maxBounds.y - diff.y * 0.19f;
+		float tileX = minBounds.x + diff.x/5 /2;
+		float tileY = maxBounds.y - diff.y * 0.19f;
 
 		for(int i =0; i < 30; i++)
 		{
@@ -650,26 +650,26 @@ public class LoadGrid : MonoBehaviour {
 			// tiles, giving 6 rows. Each row steps down by 0.1472 of the bg height.
 			if( (i >4 && i <=5) || (i >9 && i <=10) || (i >14 && i <=15) || (i >19 && i <=20)|| (i >24 && i <=25)){
 				
-				tempY-=diff.y * 0.0736f * 2f;
-				tempX = minBounds.x + diff.x/5 /2;
+				tileY-=diff.y * 0.0736f * 2f;
+				tileX = minBounds.x + diff.x/5 /2;
 				
 			}
 			
 			// ReadMyData.tiles must have at least 30 entries, and each one must be a valid index
 			// into tilesArray. Tiles are placed 45 units in front of the bg's near z bound.
-			GameObject rare = Instantiate(tilesArray[ReadMyData.tiles[i]],new Vector3(tempX + 0.1f, tempY, minBounds.z - 45  ),Quaternion.identity) as GameObject;
+			GameObject tile = Instantiate(tilesArray[ReadMyData.tiles[i]],new Vector3(tileX + 0.1f, tileY, minBounds.z - 45  ),Quaternion.identity) as GameObject;
 			
 			
 			
-			if(rare.gameObject.tag == "butterfly1"){
-				if(rare.GetComponent<tk2dSpriteAnimator>().Playing == false)
+			if(tile.gameObject.tag == "butterfly1"){
+				if(tile.GetComponent<tk2dSpriteAnimator>().Playing == false)
 				{
-					Destroy(rare.gameObject);
-					GameObject rarfe = Instantiate(tilesArray[6],new Vector3(tempX + 0.1f, tempY, minBounds.z - 45 ),Quaternion.identity) as GameObject;
+					Destroy(tile.gameObject);
+					Instantiate(tilesArray[6],new Vector3(tileX + 0.1f, tileY, minBounds.z - 45 ),Quaternion.identity);
 				}
 			}
 			
-			tempX += diff.x/5;
+			tileX += diff.x/5;
 		}
 	}
 	
@@ -680,17 +680,16 @@ public class LoadGrid : MonoBehaviour {
 		
 		Vector3 minBounds = GameObject.Find ("bg").renderer.bounds.min;
 		Vector3 maxBounds = GameObject.Find ("bg").renderer.bounds.max;
-		Vector3 diff = maxBounds - minBounds;
 		
-		GameObject[] gagobjs = GameObject.FindGameObjectsWithTag("butterfly");
-		for(int i = 0; i <gagobjs.Length; i++)
+		GameObject[] butterflies = GameObject.FindGameObjectsWithTag("butterfly");
+		for(int i = 0; i <butterflies.Length; i++)
 		{ 
 			
 			// Butterflies that leave the bg sprite's bounds in x or y are removed at once, so a
 			// burst ends at the play area's edge.
-			if(gagobjs[i].gameObject.transform.position.x < minBounds.x || gagobjs[i].gameObject.transform.position.x > maxBounds.x || gagobjs[i].gameObject.transform.position.y < minBounds.y || gagobjs[i].gameObject.transform.position.y > maxBounds.y)
+			if(butterflies[i].gameObject.transform.position.x < minBounds.x || butterflies[i].gameObject.transform.position.x > maxBounds.x || butterflies[i].gameObject.transform.position.y < minBounds.y || butterflies[i].gameObject.transform.position.y > maxBounds.y)
 			{
-				DestroyImmediate(gagobjs[i].gameObject);
+				DestroyImmediate(butterflies[i].gameObject);
 			}
 			
 		}
@@ -729,52 +728,52 @@ public class LoadGrid : MonoBehaviour {
 		Debug.Log ("AppearFourButter");
 		Vector3 hitPosition = finalDestroyObjPosition;
 		
-		GameObject rare = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y + 6,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject upButterfly = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y + 6,hitPosition.z),Quaternion.identity) as GameObject;
 		
 		
 		
 		 if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare.GetComponent<AudioSource>().mute = true;
+		        upButterfly.GetComponent<AudioSource>().mute = true;
 		 }
 		
 		
-		GameObject rare1 = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y - 6,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject downButterfly = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y - 6,hitPosition.z),Quaternion.identity) as GameObject;
 		  if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare1.GetComponent<AudioSource>().mute = true;
+		        downButterfly.GetComponent<AudioSource>().mute = true;
 		  }
-		GameObject rare2 = Instantiate(butterfly,new Vector3(hitPosition.x + 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject rightButterfly = Instantiate(butterfly,new Vector3(hitPosition.x + 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
 		if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare2.GetComponent<AudioSource>().mute = true;
+		        rightButterfly.GetComponent<AudioSource>().mute = true;
 		 }
-		GameObject rare3 = Instantiate(butterfly,new Vector3(hitPosition.x - 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject leftButterfly = Instantiate(butterfly,new Vector3(hitPosition.x - 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
 		 if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare3.GetComponent<AudioSource>().mute = true;
+		        leftButterfly.GetComponent<AudioSource>().mute = true;
 		 }
 		
 
 		
-		rare.AddComponent<Rigidbody>().useGravity = false;
-		rare.rigidbody.mass= 0.5f;
-		rare.rigidbody.AddForce(new Vector3(0,9000,0));
+		upButterfly.AddComponent<Rigidbody>().useGravity = false;
+		upButterfly.rigidbody.mass= 0.5f;
+		upButterfly.rigidbody.AddForce(new Vector3(0,9000,0));
 		
 		
 		
 		// Each butterfly is rotated from up toward its direction of travel, so it faces the way
 		// its force pushes.
-		rare1.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.up);
+		downButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.up);
 		
-		rare1.AddComponent<Rigidbody>().useGravity = false;
-		rare1.rigidbody.mass= 0.5f;
-		rare1.rigidbody.AddForce(new Vector3(0,-9000,0));
-		rare2.transform.rotation = Quaternion.FromToRotation(Vector3.up,Vector3.right);
-		rare2.AddComponent<Rigidbody>().useGravity = false;
-		rare2.rigidbody.mass= 0.5f;
-		rare2.rigidbody.AddForce(new Vector3(9000,0,0));
+		downButterfly.AddComponent<Rigidbody>().useGravity = false;
+		downButterfly.rigidbody.mass= 0.5f;
+		downButterfly.rigidbody.AddForce(new Vector3(0,-9000,0));
+		rightButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,Vector3.right);
+		rightButterfly.AddComponent<Rigidbody>().useGravity = false;
+		rightButterfly.rigidbody.mass= 0.5f;
+		rightButterfly.rigidbody.AddForce(new Vector3(9000,0,0));
 		
-		rare3.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.right);
-		rare3.AddComponent<Rigidbody>().useGravity = false;
-		rare3.rigidbody.mass= 0.5f;
-		rare3.rigidbody.AddForce(new Vector3(-8000,0,0));
+		leftButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.right);
+		leftButterfly.AddComponent<Rigidbody>().useGravity = false;
+		leftButterfly.rigidbody.mass= 0.5f;
+		leftButterfly.rigidbody.AddForce(new Vector3(-8000,0,0));
 
 		
 		yield return new WaitForSeconds(0.1f);
@@ -790,46 +789,46 @@ public class LoadGrid : MonoBehaviour {
 		Vector3 hitPosition = CurrentObject.transform.position;
 		Destroy(CurrentObject);
 		
-		GameObject rare = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y + 6,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject upButterfly = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y + 6,hitPosition.z),Quaternion.identity) as GameObject;
 		
 		 if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare.GetComponent<AudioSource>().mute = true;
+		        upButterfly.GetComponent<AudioSource>().mute = true;
 		 }
 		
-		GameObject rare1 = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y - 6,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject downButterfly = Instantiate(butterfly,new Vector3(hitPosition.x,hitPosition.y - 6,hitPosition.z),Quaternion.identity) as GameObject;
 		  if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare1.GetComponent<AudioSource>().mute = true;
+		        downButterfly.GetComponent<AudioSource>().mute = true;
 		  }
 		
-		GameObject rare2 = Instantiate(butterfly,new Vector3(hitPosition.x + 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject rightButterfly = Instantiate(butterfly,new Vector3(hitPosition.x + 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
 		 if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare2.GetComponent<AudioSource>().mute = true;
+		        rightButterfly.GetComponent<AudioSource>().mute = true;
 		 }
 		
-		GameObject rare3 = Instantiate(butterfly,new Vector3(hitPosition.x - 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
+		GameObject leftButterfly = Instantiate(butterfly,new Vector3(hitPosition.x - 6,hitPosition.y,hitPosition.z),Quaternion.identity) as GameObject;
 		if(PlayerPrefsX.GetBool("Sound") == false){
-		        rare3.GetComponent<AudioSource>().mute = true;
+		        leftButterfly.GetComponent<AudioSource>().mute = true;
 		 }
 		
 		
-		rare.AddComponent<Rigidbody>().useGravity = false;
-		rare.rigidbody.mass= 0.5f;
-		rare.rigidbody.AddForce(new Vector3(0,10000,0));
+		upButterfly.AddComponent<Rigidbody>().useGravity = false;
+		upButterfly.rigidbody.mass= 0.5f;
+		upButterfly.rigidbody.AddForce(new Vector3(0,10000,0));
 		
-		rare1.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.up);
+		downButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.up);
 		
-		rare1.AddComponent<Rigidbody>().useGravity = false;
-		rare1.rigidbody.mass= 0.5f;
-		rare1.rigidbody.AddForce(new Vector3(0,-10000,0));
-		rare2.transform.rotation = Quaternion.FromToRotation(Vector3.up,Vector3.right);
-		rare2.AddComponent<Rigidbody>().useGravity = false;
-		rare2.rigidbody.mass= 0.5f;
-		rare2.rigidbody.AddForce(new Vector3(10000,0,0));
+		downButterfly.AddComponent<Rigidbody>().useGravity = false;
+		downButterfly.rigidbody.mass= 0.5f;
+		downButterfly.rigidbody.AddForce(new Vector3(0,-10000,0));
+		rightButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,Vector3.right);
+		rightButterfly.AddComponent<Rigidbody>().useGravity = false;
+		rightButterfly.rigidbody.mass= 0.5f;
+		rightButterfly.rigidbody.AddForce(new Vector3(10000,0,0));
 		
-		rare3.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.right);
-		rare3.AddComponent<Rigidbody>().useGravity = false;
-		rare3.rigidbody.mass= 0.5f;
-		rare3.rigidbody.AddForce(new Vector3(-10000,0,0));
+		leftButterfly.transform.rotation = Quaternion.FromToRotation(Vector3.up,-Vector3.right);
+		leftButterfly.AddComponent<Rigidbody>().useGravity = false;
+		leftButterfly.rigidbody.mass= 0.5f;
+		leftButterfly.rigidbody.AddForce(new Vector3(-10000,0,0));
 		
 	}
 	
@@ -874,9 +873,6 @@ public class LoadGrid : MonoBehaviour {
         	
     	}
     
-    	// Creating a WaitForSeconds outside a coroutine yield has no effect, so the method returns
-    	// at once.
-    	new WaitForSeconds(3);
     	return true;
 	}
 	
@@ -886,16 +882,15 @@ public class LoadGrid : MonoBehaviour {
 		
 		Vector3 minBounds = GameObject.Find ("bg").renderer.bounds.min;
 		Vector3 maxBounds = GameObject.Find ("bg").renderer.bounds.max;
-		Vector3 diff = maxBounds - minBounds;
 		
-		GameObject[] gagobjs = GameObject.FindGameObjectsWithTag("butterfly");
-		for(int i = 0; i <gagobjs.Length; i++)
+		GameObject[] butterflies = GameObject.FindGameObjectsWithTag("butterfly");
+		for(int i = 0; i <butterflies.Length; i++)
 		{ 
 			
 			// Any butterfly-tagged object passes this test, so the method returns true exactly
 			// when at least one such object exists. Loss can therefore trigger only after every
 			// flying butterfly has been removed by Distroy.
-			if(gagobjs[i].gameObject.transform.position.x > minBounds.x || gagobjs[i].gameObject.transform.position.x < maxBounds.x || gagobjs[i].gameObject.transform.position.y > minBounds.y || gagobjs[i].gameObject.transform.position.y < maxBounds.y)
+			if(butterflies[i].gameObject.transform.position.x > minBounds.x || butterflies[i].gameObject.transform.position.x < maxBounds.x || butterflies[i].gameObject.transform.position.y > minBounds.y || butterflies[i].gameObject.transform.position.y < maxBounds.y)
 			{
 				return true;
 			}
