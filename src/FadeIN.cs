@@ -7,7 +7,7 @@ public class FadeIN : MonoBehaviour {
 	public float stayTime = 3.0f;
 	public float fadeTime = 2.0f;
 	bool gameboo;
-	bool techtreeboo;
+	bool isFading;
 	/// <summary>
 	/// Starting at -100 keeps the fade idle until ShowImage sets a real start time.
 	/// </summary>
@@ -22,12 +22,12 @@ public class FadeIN : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		if(techtreeboo){
-			TechtreeImage();
+		if(isFading){
+			FadeImages();
 		}
 	}
 	public Color[] realColor;
-	void TechtreeImage(){
+	void FadeImages(){
 		// With stayTime 3 and fadeTime 2, the value is 0 three seconds after start and 1 at five
 		// seconds. Lerp clamps t, so the images stay unchanged until 3 s and hold their final
 		// colours from 5 s to 6 s (t = 1.5), when the next scene loads.
@@ -41,13 +41,13 @@ public class FadeIN : MonoBehaviour {
 		}
 		else {
 			Application.LoadLevel(Application.loadedLevel + 1);
-			techtreeboo=false;
+			isFading=false;
 			lastStartTime=Time.time;
 		}
 		
 	}
 	public void ShowImage(){
-		techtreeboo	=true;
+		isFading	=true;
 		lastStartTime = Time.time;
 	}
 }

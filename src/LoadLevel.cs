@@ -27,10 +27,10 @@ public class LoadLevel : MonoBehaviour
 
 	void Awake ()
 	{
-		int temp = PlayerPrefs.GetInt ("levels");
+		int savedLevels = PlayerPrefs.GetInt ("levels");
 		// 20 levels per page, so a saved value of 45 opens on page 2. Clamped because only
 		// indicators 0..4 exist.
-		page = temp / 20;
+		page = savedLevels / 20;
 		if (page >= 4) {
 			page = 4;
 		}
@@ -55,8 +55,8 @@ public class LoadLevel : MonoBehaviour
 	void BackClicked ()
 	{
 		Debug.Log ("BackClicked");
-		int temp = PlayerPrefs.GetInt ("levels");
-		page = temp / 20;
+		int savedLevels = PlayerPrefs.GetInt ("levels");
+		page = savedLevels / 20;
 		if (page >= 4) {
 			page = 4;
 		}
@@ -68,11 +68,11 @@ public class LoadLevel : MonoBehaviour
 	{
 		// Holds 100 levels: 5 pages of 20 buttons each, laid out in 4 columns and 5 rows.
 		levelSelectData.levelItems = new tk2dUIItem[100];
-		Vector3 cameraMin = GameObject.Find ("bg").renderer.bounds.min;
-		Vector3 cameraMax = GameObject.Find ("bg").renderer.bounds.max;
-		Vector3 cameraBounds = cameraMax - cameraMin;
-		float x = cameraMin.x + cameraBounds.x * 0.28f;
-		float y = cameraMax.y - cameraBounds.y * 0.28f;
+		Vector3 bgMin = GameObject.Find ("bg").renderer.bounds.min;
+		Vector3 bgMax = GameObject.Find ("bg").renderer.bounds.max;
+		Vector3 bgSize = bgMax - bgMin;
+		float x = bgMin.x + bgSize.x * 0.28f;
+		float y = bgMax.y - bgSize.y * 0.28f;
 		for (int i=0; i<100; i++) {
 			int j = i % 20;
 			// Each page is 768 units wide and buttons are 150 apart. For example, i = 27 gives
@@ -124,8 +124,6 @@ public class LoadLevel : MonoBehaviour
 
 			touchEndPos.x = Input.mousePosition.x;
 			touchEndPos.y = Input.mousePosition.y;
-
-			Vector2 swipe = touchEndPos - touchStartPos;
 		}
 
 
@@ -214,10 +212,10 @@ public class LoadLevel : MonoBehaviour
 
 	void UpdateLevelPageSelection ()
 	{
-		int temp = PlayerPrefs.GetInt ("levels");
+		int savedLevels = PlayerPrefs.GetInt ("levels");
 		// This local page shadows the field, so this method does not change the page that swipes
 		// start from.
-		int page = temp / 20;
+		int page = savedLevels / 20;
 		// Clamped because only indicators 0..4 exist.
 		if (page >= 4) {
 			page = 4;

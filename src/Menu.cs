@@ -53,7 +53,7 @@ public class Menu : MonoBehaviour
 	bool isAboutUs;
 
 
-	Vector3 tempPosition ;
+	Vector3 scrollTextStartPosition ;
 
 	void  Awake ()
 	{
@@ -81,7 +81,7 @@ public class Menu : MonoBehaviour
 
 		// Stored so the help scroll text can be reset each time the menu returns to the none
 		// state.
-		tempPosition = scrollText.localPosition;   
+		scrollTextStartPosition = scrollText.localPosition;   
 
 	}
 
@@ -149,7 +149,7 @@ public class Menu : MonoBehaviour
 			if (setting.activeSelf) {
 				setting.SetActive (false);
 			}
-			scrollText.localPosition = tempPosition;
+			scrollText.localPosition = scrollTextStartPosition;
 			thumbButton.localPosition = new Vector3 (thumbButton.localPosition.x, 3.5f, thumbButton.localPosition.z);
 
 			if (play.activeSelf) {
