@@ -40,7 +40,7 @@ public class Distroythis : MonoBehaviour {
 		isTriggerAlready=other.gameObject.tag =="butterfly";
 		if(currentObject.gameObject.tag=="leaf"&& other.gameObject.tag =="butterfly") {
 			soundManager.PlayButtreflySoundWithoutClick();
-			int gridNumber=	findNextGridValue(gameObject);
+			int gridNumber=	findGridIndex(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			// gridInfo is taken to be ordered by growth stage, so index + 1 is the next stage of
@@ -51,7 +51,7 @@ public class Distroythis : MonoBehaviour {
 		}
 		if(currentObject.gameObject.tag=="bud" && other.gameObject.tag =="butterfly"){
 			soundManager.PlayButtreflySoundWithoutClick();
-			int gridNumber=	findNextGridValue(gameObject);
+			int gridNumber=	findGridIndex(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			var nextPrefab = LoadGrid.gridInfo[gridNumber+1]as GameObject;
@@ -60,7 +60,7 @@ public class Distroythis : MonoBehaviour {
 		}
 		if(currentObject.gameObject.tag=="flower"&& other.gameObject.tag =="butterfly"){
 			soundManager.PlayButtreflySoundWithoutClick();
-			int gridNumber=	findNextGridValue(gameObject);
+			int gridNumber=	findGridIndex(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			// A flower skips ahead three entries instead of one.
@@ -70,7 +70,7 @@ public class Distroythis : MonoBehaviour {
 		}
 		if(currentObject.gameObject.tag=="butterfly1"&& other.gameObject.tag =="butterfly"){
 			soundManager.PlayButtreflySoundWithoutClick();
-			int gridNumber=	findNextGridValue(gameObject);
+			int gridNumber=	findGridIndex(gameObject);
 			Vector3 position =gameObject.transform.position;
 			Destroy(other.gameObject);
 			var nextPrefab = LoadGrid.gridInfo[gridNumber+1]as GameObject;
@@ -145,16 +145,15 @@ public class Distroythis : MonoBehaviour {
 		yield return new WaitForSeconds(0.01f);
 	}
 	/// <summary>
-	/// Returns the index of the first gridInfo entry whose tag matches, or 0 if none matches. The
-	/// post-increment returns the value from before the increment.
+	/// Returns the index of the first gridInfo entry whose tag matches, or 0 if none matches.
 	/// </summary>
-	int   findNextGridValue(GameObject find){
-		int gridValue = 0;
-		foreach (GameObject list in LoadGrid.gridInfo){
-			if(list.gameObject.tag ==find.gameObject.tag){
-				return gridValue++;
+	int   findGridIndex(GameObject tile){
+		int gridIndex = 0;
+		foreach (GameObject prefab in LoadGrid.gridInfo){
+			if(prefab.gameObject.tag ==tile.gameObject.tag){
+				return gridIndex;
 			}
-			gridValue++;
+			gridIndex++;
 		}
 		return 0;
 	}

@@ -349,7 +349,7 @@ public class LoadGrid : MonoBehaviour {
 		}
 		
 		
-		Distroy ();
+		DestroyButterfliesOutsideBg ();
 		
 
 		
@@ -376,7 +376,7 @@ public class LoadGrid : MonoBehaviour {
 		// left anywhere in the scene. Because this is checked every frame, the save and the panel
 		// coroutine start again on each later frame while that stays true; the two sound flags
 		// keep the clear sound from repeating.
-		if(CheckForReload() && remainngMoves >= 0){
+		if(IsLevelCleared() && remainngMoves >= 0){
 
 			isLevelComplete = true;
 			
@@ -674,7 +674,7 @@ public class LoadGrid : MonoBehaviour {
 	}
 	
 	
-	void Distroy()
+	void DestroyButterfliesOutsideBg()
 	{
 		
 		
@@ -854,7 +854,7 @@ public class LoadGrid : MonoBehaviour {
 
 	}
 	
-	bool CheckForReload()
+	bool IsLevelCleared()
 	{
 		
         
@@ -889,7 +889,7 @@ public class LoadGrid : MonoBehaviour {
 			
 			// Any butterfly-tagged object passes this test, so the method returns true exactly
 			// when at least one such object exists. Loss can therefore trigger only after every
-			// flying butterfly has been removed by Distroy.
+			// flying butterfly has been removed by DestroyButterfliesOutsideBg.
 			if(butterflies[i].gameObject.transform.position.x > minBounds.x || butterflies[i].gameObject.transform.position.x < maxBounds.x || butterflies[i].gameObject.transform.position.y > minBounds.y || butterflies[i].gameObject.transform.position.y < maxBounds.y)
 			{
 				return true;
