@@ -58,7 +58,7 @@ public class LoadGrid : MonoBehaviour {
 	 public GameObject helpIndicator;
 	 public GameObject helpText;
 	 
-	public tk2dSpriteCollection Leveldataollection;
+	public tk2dSpriteCollection helpSpriteCollection;
 	
 	
 	private SoundManager soundManager;
@@ -466,7 +466,7 @@ public class LoadGrid : MonoBehaviour {
 				    	{
 							// The help sprite shows the stage the tapped tile is growing into. The
 							// same holds for the bud and flower branches.
-							helpText.GetComponent<tk2dSprite>().SetSprite(Leveldataollection.spriteCollection.GetSpriteIdByName("bud"));
+							helpText.GetComponent<tk2dSprite>().SetSprite(helpSpriteCollection.spriteCollection.GetSpriteIdByName("bud"));
 						}
 				    	
 				    	
@@ -494,7 +494,7 @@ public class LoadGrid : MonoBehaviour {
 				    	
 				    	if(helpText.activeSelf == true)
 				    	{
-							helpText.GetComponent<tk2dSprite>().SetSprite(Leveldataollection.spriteCollection.GetSpriteIdByName("flower"));
+							helpText.GetComponent<tk2dSprite>().SetSprite(helpSpriteCollection.spriteCollection.GetSpriteIdByName("flower"));
 						}
 				    	
 				    	soundManager.PlayButtreflySoundWithClick();
@@ -519,7 +519,7 @@ public class LoadGrid : MonoBehaviour {
 				    	
 				    	if(helpText.activeSelf == true)
 				    	{
-							helpText.GetComponent<tk2dSprite>().SetSprite(Leveldataollection.spriteCollection.GetSpriteIdByName("butterfly"));
+							helpText.GetComponent<tk2dSprite>().SetSprite(helpSpriteCollection.spriteCollection.GetSpriteIdByName("butterfly"));
 						}
 				    	
 				    	soundManager.PlayButtreflySoundWithClick();

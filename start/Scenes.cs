@@ -196,8 +196,8 @@ public static class Scenes
 		grid.bubbleEffect = Sprite ("bubbleEffect");
 		grid.helpText = Sprite ("helpText", null, 0, -470);
 		grid.helpIndicator = Sprite ("helpIndicator", null, 0, -400);
-		grid.Leveldataollection = Collection ("leaf", "bud", "flower", "butterfly");
-		grid.helpText.GetComponent<tk2dSprite> ().collection = grid.Leveldataollection.spriteCollection;
+		grid.helpSpriteCollection = Collection ("leaf", "bud", "flower", "butterfly");
+		grid.helpText.GetComponent<tk2dSprite> ().collection = grid.helpSpriteCollection.spriteCollection;
 
 		GameObject butterfly = Sprite ("butterfly");
 		butterfly.tag = "butterfly";

@@ -29,7 +29,7 @@ public class GridTests
 		Assert.Equal ("7", Moves ());
 
 		tk2dSprite help = Game.Get<tk2dSprite> ("helpText");
-		tk2dSpriteCollectionData sprites = Game.Get<LoadGrid> ("LoadGrid").Leveldataollection.spriteCollection;
+		tk2dSpriteCollectionData sprites = Game.Get<LoadGrid> ("LoadGrid").helpSpriteCollection.spriteCollection;
 		Game.Tap (Game.Pixel (3, 1));
 		Assert.Equal ("bud", Game.TagAt (3, 1));
 		Assert.Equal ("6", Moves ());
