@@ -96,7 +96,7 @@ public class LoadGrid : MonoBehaviour {
 
 		// At index 100 or above no new level data is loaded, and the level text, moves and grid
 		// come from whatever ReadMyData already holds.
-		if(MyGlobalValue.levelSelected < 100)
+		if(MyGlobalValue.levelSelected < MyGlobalValue.MAX_LEVELES)
 		{
 			Reload ();
 		}
@@ -396,7 +396,7 @@ public class LoadGrid : MonoBehaviour {
 			MyGlobalValue.saveGame();
 			
 			
-			if(MyGlobalValue.levelSelected >=100)
+			if(MyGlobalValue.levelSelected >=MyGlobalValue.MAX_LEVELES)
 			{
 				 StartCoroutine(AwasomeLevelComplete());
 			}else{ 

@@ -67,13 +67,13 @@ public class LoadLevel : MonoBehaviour
 	void loadLevelSelection ()
 	{
 		// Holds 100 levels: 5 pages of 20 buttons each, laid out in 4 columns and 5 rows.
-		levelSelectData.levelItems = new tk2dUIItem[100];
+		levelSelectData.levelItems = new tk2dUIItem[MyGlobalValue.MAX_LEVELES];
 		Vector3 bgMin = GameObject.Find ("bg").renderer.bounds.min;
 		Vector3 bgMax = GameObject.Find ("bg").renderer.bounds.max;
 		Vector3 bgSize = bgMax - bgMin;
 		float x = bgMin.x + bgSize.x * 0.28f;
 		float y = bgMax.y - bgSize.y * 0.28f;
-		for (int i=0; i<100; i++) {
+		for (int i=0; i<MyGlobalValue.MAX_LEVELES; i++) {
 			int j = i % 20;
 			// Each page is 768 units wide and buttons are 150 apart. For example, i = 27 gives
 			// page 1, column 3, row 1: posX = x + 768 + 450 and posY = y - 150.
